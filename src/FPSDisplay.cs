@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Smoothed frame time: each frame moves 10% toward the newest delta, e.g. 0.02 toward 0.03 gives
+/// 0.021.
+/// </summary>
+public class FPSDisplay : MonoBehaviour
+{
+    float deltaTime = 0.0f;
+ 
+    void Update()
+    {
+        deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+    }
+ 
+    void OnGUI()
+    {
+        int w = Screen.width, h = Screen.height;
+ 
+        GUIStyle style = new GUIStyle();
+ 
+        // The label and font are 2% of screen height, e.g. 21px on a 1080px screen (integer
+        // division).
+        Rect rect = new Rect(0, 0, w, h * 2 / 100);
+        style.alignment = TextAnchor.UpperLeft;
+        style.fontSize = h * 2 / 100;
+        style.normal.textColor = new Color (0.0f, 0.0f, 0.5f, 1.0f);
+        float msec = deltaTime * 1000.0f;
+        float fps = 1.0f / deltaTime;
+        string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+        GUI.Label(rect, text, style);
+    }
+}
