@@ -3,6 +3,18 @@ using System.Collections;
 using System.Collections.Generic;
 using GoogleMobileAds.Api;
 
+public enum GameStatus{
+	Start,
+	Pause,
+	Resume,
+	Over
+}
+
+public enum FlyType{
+	Small,
+	Big
+}
+
 /// <summary>
 /// Runs the play states, guide, fly mode, speed, coins, continues and end-of-game reporting.
 /// </summary>

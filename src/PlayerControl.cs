@@ -39,8 +39,8 @@ public class PlayerControl : MonoBehaviour {
 		if(_gameManager == null){
 			_gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 		}
-		// Input is ignored unless the game is Idle and no fly is active.
-		if(_gameManager._game._gameStatus != GameStatus.Idle ||  _gameManager._game.isFly){
+		// Input is ignored unless the game is Start (playing) and no fly is active.
+		if(_gameManager._game._gameStatus != GameStatus.Start ||  _gameManager._game.isFly){
 			return;
 		}
 		_gameManager._game.ChangeMoveStatus(target);

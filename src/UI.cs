@@ -409,7 +409,7 @@ public class UI : MonoBehaviour {
 
 	public void BtnLeaderClick()
 	{
-		PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
+		PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID");
 	}
 
 	public void BtnAchiClick()
@@ -530,8 +530,8 @@ public class UI : MonoBehaviour {
 
 	public void BtnPauseClick()
 	{
-		// Pause works only while running or resuming, and never during the guide.
-		if(_gameManager._game._gameStatus == GameStatus.Run || _gameManager._game._gameStatus == GameStatus.Resume)
+		// Pause works only while playing (Start) or resuming, and never during the guide.
+		if(_gameManager._game._gameStatus == GameStatus.Start || _gameManager._game._gameStatus == GameStatus.Resume)
 		{
 			if(!_gameManager._game._isGuide)
 			{

@@ -74,8 +74,8 @@ public class myPlayer : MonoBehaviour {
 			_gameManager._game.OverGame();
 		}
 		
-		// Snow and coins count only while the game status is Run.
-		if(_gameManager._game._gameStatus != GameStatus.Run)
+		// Snow and coins count only while the game status is Start (playing).
+		if(_gameManager._game._gameStatus != GameStatus.Start)
 		{
 			return;
 		}
