@@ -245,6 +245,15 @@ public static class Scene {
 	public static bool Run(string line) {
 		string[] p = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
 		if (p.Length == 0) return true;
+		try {
+			if (Command(p)) return true;
+		} catch (FormatException) {
+		}
+		Console.WriteLine("unknown command: " + line);
+		return false;
+	}
+
+	static bool Command(string[] p) {
 		switch (p[0] + "/" + p.Length) {
 		case "wait/2":
 			for (int i = (int)Math.Round(double.Parse(p[1]) * 60); i > 0 && !Application.quitRequested; i--) Engine.Frame(1 / 60f);
@@ -269,7 +278,7 @@ public static class Scene {
 			Console.Write(Show());
 			return true;
 		}
-		if (line.Trim() == "key escape") {
+		if (p[0] == "key" && p.Length == 2 && p[1] == "escape") {
 			Input.Key(KeyCode.Escape, true);
 			Engine.Frame(1 / 60f);
 			Input.Key(KeyCode.Escape, false);
@@ -281,7 +290,6 @@ public static class Scene {
 			else GameObject.Find(p[1]).SendMessage(p[2]);
 			return true;
 		}
-		Console.WriteLine("unknown command: " + line);
 		return false;
 	}
 
@@ -301,7 +309,9 @@ public static class Scene {
 			GameObject player = GameObject.Find(name);
 			if (player != null) s += name + " " + player.transform.position + " " + player.GetComponent<UISprite>().spriteName + "\n";
 		}
-		s += "stones:" + string.Concat(all.Where(g => g.GetComponent<Stone>() != null).Select(g => " " + g.name + g.transform.position)) + "\n";
+		foreach (Stone stone in all.Select(g => g.GetComponent<Stone>()).Where(c => c != null))
+			s += "stone " + stone.name + " " + stone.transform.position + " blocks x" + string.Concat(stone.sprites.Where(g => g.activeSelf).Select(g => " " + Math.Round(g.transform.position.x))) + "\n";
+		s += "coins:" + string.Concat(all.Where(g => g.tag == "Coin").Select(g => " " + g.transform.position)) + "\n";
 		s += "camera x " + Math.Round(Camera.main.transform.localPosition.x) + ", status " + game._gameStatus + (game.isFly ? ", flying" : "") + "\n";
 		s += "fps: " + string.Join(" ", GUI.labels) + "\n";
 		return s;

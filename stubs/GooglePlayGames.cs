@@ -16,8 +16,8 @@ namespace GooglePlayGames {
 	public class PlayGamesPlatform : ISocialPlatform {
 		static PlayGamesPlatform instance;
 		public static bool DebugLogEnabled;
-		public Dictionary<string, List<long>> boards = new Dictionary<string, List<long>>();
-		public List<string> achievements = new List<string>();
+		Dictionary<string, List<long>> boards = new Dictionary<string, List<long>>();
+		List<string> achievements = new List<string>();
 
 		public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
 

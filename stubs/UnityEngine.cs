@@ -86,7 +86,7 @@ namespace UnityEngine {
 			foreach (GameObject go in GameObject.all.ToArray())
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components.ToArray())
-						if (!engine || (c.started && c is Behaviour b && b.enabled && go.activeInHierarchy)) Call(c, method, hasArg, arg);
+						if (!engine || (c.started && !c.dying && c is Behaviour b && b.enabled && go.activeInHierarchy)) Call(c, method, hasArg, arg);
 		}
 
 		// After the updates: world boxes of colliders that start or stop overlapping, where one of
@@ -468,7 +468,7 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying;
+		bool isPlaying;
 		public void Play() { isPlaying = true; Debug.Log("sound: " + (clip != null ? clip.name : name) + (loop ? " (loop)" : "")); }
 		public void Stop() { if (isPlaying) Debug.Log("sound stops: " + (clip != null ? clip.name : name)); isPlaying = false; }
 	}

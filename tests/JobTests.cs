@@ -66,9 +66,9 @@ public class JobTests {
 	public void StonesComeAfterThreeSecondsAndEachPassingOneScores() {
 		using (var p = new Play(Played)) {
 			p.Do("click BtnPlay", "wait 2.8");
-			Assert.DoesNotContain("stones: Sto", Scene.Show());
+			Assert.DoesNotContain("stone ", Scene.Show());
 			p.Do("wait 0.5");
-			Assert.Contains("stones: Sto", Scene.Show());
+			Assert.Contains("stone ", Scene.Show());
 			p.Survive(() => Play.Game._score == 10);
 			Assert.Equal("10", Scene.Text("Score"));
 			Assert.Equal(930, Play.Game.GetSpeed());
