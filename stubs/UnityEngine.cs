@@ -59,15 +59,16 @@ namespace UnityEngine {
 			foreach (var d in doomed.ToArray()) {
 				if (d.Value > Time.time) continue;
 				doomed.Remove(d);
-				if (d.Key is GameObject go)
+				d.Key.destroyed = true;
+				if (d.Key is Component c) c.go.components.Remove(c);
+				else if (d.Key is GameObject go) {
 					foreach (GameObject g in go.Tree()) {
 						g.destroyed = true;
 						GameObject.all.Remove(g);
-						foreach (Component c in g.components) c.destroyed = true;
+						foreach (Component k in g.components) k.destroyed = true;
 					}
-				else if (d.Key is Component c && c.go != null) c.go.components.Remove(c);
-				d.Key.destroyed = true;
-				if (d.Key is GameObject root && root.transform.parent != null) root.transform.parent.children.Remove(root.transform);
+					go.transform.parent = null;
+				}
 			}
 			Input.down.Clear(); Input.up.Clear();
 		}
