@@ -45,10 +45,12 @@ public static class Scene {
 		if (body) go.AddComponent<Rigidbody2D>();
 	}
 
-	/// <summary>A button on its screen's tap layer; its onClick calls the UI method its name says.</summary>
+	/// <summary>A button on its screen's tap layer; its onClick calls the UI method its name says.
+	/// Its SoundPlay clicks on the tap, but for the fly buttons, whose UI methods click themselves.</summary>
 	static GameObject Button(string name, GameObject parent, string layer, bool active = true) {
 		GameObject go = Sprite(name, parent, name, 0, 0, "Untagged", active);
 		go.layer = LayerMask.NameToLayer(layer);
+		if (!name.EndsWith("Fly")) Sound<SoundPlay>(go, "btnclick");
 		go.AddComponent<UIButton>().onClick = () => uiObject.SendMessage(name + "Click");
 		return go;
 	}

@@ -224,11 +224,11 @@ public class JobTests {
 	[Fact]
 	public void SettingsSwitchMusicAndEffectsAndKeepThem() {
 		using (var p = new Play(Played)) {
-			p.Do("click BtnSetting", "wait 2");
+			Assert.Contains("sound: btnclick", p.Do("click BtnSetting", "wait 2"));
 			Assert.Contains("no tap reaches BtnPlay", p.Do("click BtnPlay"));
 			Assert.Contains("sound stops: music", p.Do("click BtnMusic", "click BtnEffect"));
 			Assert.Contains("BtnMusic(musicoff) BtnEffect(soundoff)", Scene.Show());
-			p.Do("click BtnBack", "wait 1.5", "click BtnPlay", "wait 1");
+			Assert.DoesNotContain("sound:", p.Do("click BtnBack", "wait 1.5", "click BtnPlay", "wait 1"));
 			Assert.DoesNotContain("sound:", p.Do("click BtnSmallFly"));
 			p.Open();
 			Assert.DoesNotContain("sound: music", p.Do());
