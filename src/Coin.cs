@@ -73,7 +73,7 @@ public class Coin : MonoBehaviour {
 
 		// The icon position is divided by the game scale because the coin moves in the scaled
 		// layer's local space.
-		iTween.MoveTo(gameObject, iTween.Hash("position", _gameManager._UI.objCoinSprite.transform.localPosition/_gameManager._game._sacle, "time", 1, "easytype", "easeOutQuad", "oncomplete", "AddCoinComplete", "islocal", true));
+		iTween.MoveTo(gameObject, iTween.Hash("position", _gameManager._UI.objCoinSprite.transform.localPosition/_gameManager._game._sacle, "time", 1, "easetype", "easeOutQuad", "oncomplete", "AddCoinComplete", "islocal", true));
 	}
 
 	public void AddCoinComplete()

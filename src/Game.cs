@@ -303,6 +303,10 @@ public class Game : MonoBehaviour {
 		_isGuide = false;
 		
 		//加载广告
+		if(interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd("ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX");
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial.LoadAd(request);
@@ -360,6 +364,8 @@ public class Game : MonoBehaviour {
 		objSmallFly.SetActive(false);
 		objPlayerControl.SetActive(true);
 		_playerControl.Reset();
+		MoveStone(1.5f, false);
+		_moveBg.SpeedUpTo(GetSpeed(), 1);
 
 		//闪光
 		_gameManager._UI.ShowFlush();

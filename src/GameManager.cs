@@ -64,8 +64,8 @@ public class GameManager : MonoBehaviour {
 		}else{
 			Localization.language = "English";
 		}
-		// Stored in milliseconds, so the first Escape within two seconds of launch quits at once.
-		back_pressed = Time.time*1000;
+		// Stored in milliseconds, 2000 ms back, so the first Escape after launch only shows the toast.
+		back_pressed = Time.time*1000 - 2000;
 
 		FacebookSNS.Instance().Login();
 		googlePlayGames();
@@ -280,7 +280,7 @@ public class GameManager : MonoBehaviour {
 		
 	}
 	
-	private float lastTime = 0;
+	private float lastTime = -2f;
 
 	/// <summary>
 	/// On Android, Escape on the game-over screen quits only when pressed twice within 2 seconds;
@@ -370,6 +370,7 @@ public class GameManager : MonoBehaviour {
 		string cid = ss[1];
 		AddCoin(true, coins);
 		_soundPlayer.PlayBuyCoin();
+		SaveCoin();
 		Debug.Log("ji fenqiang  duihuan :"+coins);
 	}
 

@@ -127,12 +127,12 @@ public class UI : MonoBehaviour {
 
 	public void ShowScore()
 	{
-		objScore.SetActive(false);
+		objScore.SetActive(true);
 	}
 
 	public void HideScore()
 	{
-		objScore.SetActive(true);
+		objScore.SetActive(false);
 	}
 
 
@@ -682,6 +682,7 @@ public class UI : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		_gameManager.AddCoin(true,100);
 		_gameManager._soundPlayer.PlayBuyCoin();
+		_gameManager.SaveCoin();
 	}
 
 	public void ShowFlyBtn()

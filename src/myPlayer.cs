@@ -58,8 +58,8 @@ public class myPlayer : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		// The stone check runs before the status check, so a stone collision is handled in any
-		// game status.
-		if(other.gameObject.name == "Stone")
+		// game status but Over: once the game is over, no stone kills again.
+		if(other.gameObject.name == "Stone" && _gameManager._game._gameStatus != GameStatus.Over)
 		{
 			bool isLeft = false;
 

@@ -22,6 +22,7 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd(AdRequest request) { loaded = true; Debug.Log("ads: interstitial " + unit + " loaded a blank ad"); }
 		public bool IsLoaded() { return loaded; }
 		public void Show() { Debug.Log("ads: interstitial " + unit + " shown"); }
+		public void Destroy() { loaded = false; Debug.Log("ads: interstitial " + unit + " destroyed"); }
 	}
 
 	public class BannerView {

@@ -131,8 +131,12 @@ public class JobTests {
 			Assert.DoesNotContain("ACHIEVEMENT_ID_3", printed);
 			Assert.Contains("interstitial ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX shown", printed);
 			p.Do("click BtnContinue");
-			for (int i = 0; i < 20 && Play.Game._gameStatus != GameStatus.Over; i++) p.Do("wait 0.5");
-			Assert.DoesNotContain("shown", p.Do("wait 2"));
+			printed = "";
+			for (int i = 0; i < 20 && Play.Game._gameStatus != GameStatus.Over; i++) printed += p.Do("wait 0.5");
+			printed += p.Do("wait 2");
+			Assert.DoesNotContain("shown", printed);
+			Assert.Single(printed.Split('\n'), line => line == "sound: dead");
+			Assert.True(Play.Game._playerControl.objLeftEye.activeSelf || Play.Game._playerControl.objRightEye.activeSelf);
 		}
 	}
 
@@ -284,6 +288,8 @@ public class JobTests {
 			Assert.Contains("FreeRate3=true", p.Saved);
 			Assert.Equal(500, p.Coins);
 			p.Do("wait 2");
+			Assert.Equal(600, p.Coins);
+			p.Open();
 			Assert.Equal(600, p.Coins);
 		}
 	}

@@ -25,6 +25,9 @@ public class RuleTests {
 			Assert.Equal(3060, game.GetSpeed());
 			game.Fly(true);
 			Assert.Equal(4080, game.GetSpeed());
+			game.OverFly();
+			p.Do("wait 1.1");
+			Assert.Equal(1020, game.objBGLayer.GetComponent<MoveBG>().speed);
 		}
 	}
 
