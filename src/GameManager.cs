@@ -345,6 +345,7 @@ public class GameManager : MonoBehaviour {
 			FreeShare();
 			AddCoin(true, 200);
 			_soundPlayer.PlayBuyCoin();
+			SaveCoin();
 		}
 	}
 
