@@ -278,6 +278,8 @@ public class JobTests {
 		using (var p = new Play()) {
 			Assert.Contains("sound: buycoin", p.Do("send GameManager onCostSucess 30#wall", "send GameManager onCheckPointsSucess 12#x", "wait 1.2"));
 			Assert.Equal(530, p.Coins);
+			p.Open();
+			Assert.Equal(530, p.Coins);
 		}
 	}
 
